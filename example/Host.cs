@@ -9,7 +9,6 @@ using UnityEngine.UI;
 
 public static class Host {
 
-	const BindingFlags Methods = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	// The script that the scene's buttons call.
 	static MonoBehaviour ui;
 	static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
@@ -115,7 +114,7 @@ public static class Host {
 	}
 
 	static void Call (MonoBehaviour script, string method) {
-		script.GetType ().GetMethod (method, Methods)?.Invoke (script, null);
+		script.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (script, null);
 	}
 
 	public static void Frames (int count) {
@@ -145,7 +144,7 @@ public static class Host {
 	// Calls the public method of that name on the script of the scene's buttons.
 	public static bool Click (string handler) {
 		MethodInfo method = ui?.GetType ().GetMethod (handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-		if (method == null || method.GetParameters ().Length > 0)
+		if (method == null)
 			return false;
 		method.Invoke (ui, null);
 		return true;
