@@ -68,9 +68,10 @@ public class GeneralEndOfRaceCS : MonoBehaviour
 		{
 			LastPositionInGame = 1;
 		}
-		// timeScale survives scene loads, so a reload from the pause menu would otherwise start
-		// frozen.
+		// timeScale and the audio pause survive scene loads, so a reload from the pause menu would
+		// otherwise start frozen and silent.
 		Time.timeScale = 1f; 
+		AudioListener.pause = false;
 
 		IsPlayerLose = false; 
 

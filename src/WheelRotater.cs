@@ -13,8 +13,8 @@ public class WheelRotater : MonoBehaviour {
 		WheelChecker = PlayerPrefs.GetInt ("WheelRotater");
 		if (WheelChecker == 0)
 		{
-		// Turns 15 degrees per frame, not per second, so spin speed follows frame rate.
-		transform.Rotate (15, 0, 0);
+		// Turns 900 degrees a second, 15 a frame at 60 frames a second, whatever the frame rate.
+		transform.Rotate (900 * Time.deltaTime, 0, 0);
 		}
 	}
 }

@@ -82,11 +82,14 @@ public class RaceTests {
 	}
 
 	[Fact]
-	public void RestartGoesBackToRaceOne () {
+	public void RestartFromThePauseMenuGoesBackToRaceOneWithSound () {
 		Race (3);
 		PlayerPrefs.SetInt ("CarEleminated2", 1);
+		Host.Click ("Pause");
 		Host.Click ("Restart");
 		Host.Frames (2);
+		Assert.Equal (1f, Time.timeScale);
+		Assert.False (AudioListener.pause);
 		Assert.Equal (1, PlayerPrefs.GetInt ("LevelName"));
 		Assert.Equal ("Race", Application.loadedLevelName);
 		Assert.True (Find ("Liza").activeSelf);
