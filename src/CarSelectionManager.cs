@@ -55,7 +55,7 @@ public class CarSelectionManager : MonoBehaviour {
 		count = 0;
 		Players[count].GetComponent<hoMove>().StartMove();
 
-		Costtxt.text = string.Empty + PlayerCost1;
+		Costtxt.text = "" + PlayerCost1;
 		currentPlayercost = PlayerCost1;
 
 
@@ -69,7 +69,7 @@ public class CarSelectionManager : MonoBehaviour {
 	void Update () {
 
 		Scoreval = PlayerPrefs.GetInt ("UserCoins");
-		Scoretxt.text = string.Empty + Scoreval;
+		Scoretxt.text = "" + Scoreval;
 
 		// Unlock keys run one behind the car numbers: car 2 uses "Unlock", car 3 uses "Unlock2",
 		// and so on.
@@ -83,13 +83,13 @@ public class CarSelectionManager : MonoBehaviour {
 		// breaks pricing, selection and purchase. Car 1 has no unlock flag and is always
 		// selectable.
 		if (Playername.Equals ("Car_23(P1)")) {
-			Costtxt.text = string.Empty + PlayerCost1;
+			Costtxt.text = "" + PlayerCost1;
 			currentPlayercost = PlayerCost1;
 			BuyBtn.SetActive (false);
 			SelectBtn.SetActive (true);
 		}
 		if (Playername.Equals ("Car_20(P2)")) {
-			Costtxt.text = string.Empty + PlayerCost2;
+			Costtxt.text = "" + PlayerCost2;
 			currentPlayercost = PlayerCost2;
 			if (UnlockCar2 == 1) {
 				BuyBtn.SetActive (false);
@@ -100,7 +100,7 @@ public class CarSelectionManager : MonoBehaviour {
 			}
 		}
 		if (Playername.Equals ("Car_19(p3)")) {
-			Costtxt.text = string.Empty + PlayerCost3; 
+			Costtxt.text = "" + PlayerCost3; 
 			currentPlayercost = PlayerCost3;
 			if (UnlockCar3 == 1) {
 				BuyBtn.SetActive (false);
@@ -111,7 +111,7 @@ public class CarSelectionManager : MonoBehaviour {
 			}
 		}
 		if (Playername.Equals ("Car_18(P4)")) {
-			Costtxt.text = string.Empty + PlayerCost4; 
+			Costtxt.text = "" + PlayerCost4; 
 			currentPlayercost = PlayerCost4;
 			if (UnlockCar4 == 1) {
 				BuyBtn.SetActive (false);
@@ -122,7 +122,7 @@ public class CarSelectionManager : MonoBehaviour {
 			}
 		}
 		if (Playername.Equals ("Car_15(P5)")) {
-			Costtxt.text = string.Empty + PlayerCost5;
+			Costtxt.text = "" + PlayerCost5;
 			currentPlayercost = PlayerCost5;
 			if (UnlockCar5 == 1) {
 				BuyBtn.SetActive (false);
